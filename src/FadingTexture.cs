@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FadingTexture : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+
+	void Update () 
+	{
+	}
+}

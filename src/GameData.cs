@@ -1,0 +1,5 @@
+[System.Serializable]
+public class GameData 
+{
+    public RoundData[] allRoundData;
+}
