@@ -55,8 +55,8 @@ public class SceneTransition : MonoBehaviour
     }
     void Start()
     {
-        // With the defaults, 0.01 * 50 + 1 + 1 = 2.5 seconds.
-        totalTimeExpected = (speed * 50) + preDelay + postDelay;
+        // A full fade takes 1 / speed seconds: with the defaults, 1 / 0.01 + 1 + 1 = 102 seconds.
+        totalTimeExpected = (1 / speed) + preDelay + postDelay;
         rend = curtain.GetComponent<Renderer>();
         // Reading renderer.material gives this renderer its own material instance, so alpha
         // changes stay on this curtain.
