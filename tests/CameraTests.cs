@@ -8,7 +8,7 @@ public class CameraTests : SceneTest
     [Fact]
     public void CameraDescendsLookingAtThePlayerThenWalksUntilItTouchesThem()
     {
-        GameObject player = Player();
+        GameObject player = Make("Player");
         CameraDescent descent = Make().AddComponent<CameraDescent>();
         descent.transform.position = new Vector3(0, 10, -10);
         descent.player = player.transform;
@@ -70,7 +70,7 @@ public class CameraTests : SceneTest
         Assert.False(renderer.enabled);
         Enter(trigger, Make("Flowee"));
         Assert.False(trigger.objectsToActivate[0].activeSelf);
-        GameObject player = Player();
+        GameObject player = Make("Player");
         Enter(trigger, player);
         Assert.True(trigger.objectsToActivate[0].activeSelf && trigger.objectsToActivate[1].activeSelf);
         Exit(trigger, player);
@@ -93,7 +93,7 @@ public class CameraTests : SceneTest
         MotelCameraTrigger trigger = MotelCameras();
         Assert.False(trigger.GetComponent<Renderer>().enabled);
         Assert.True(trigger.triggerCam.activeSelf);
-        GameObject player = Player();
+        GameObject player = Make("Player");
         Exit(trigger, player);
         Assert.True(trigger.treeCam.activeSelf);
         Assert.False(trigger.triggerCam.activeSelf);

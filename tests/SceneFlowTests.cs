@@ -36,7 +36,7 @@ public class SceneFlowTests : SceneTest
         Assert.False(door.sceneTransition.gameObject.activeSelf);
         Assert.Null(door.GetComponent<AudioSource>());
 
-        Enter(door, Player());
+        Enter(door, Make("Player"));
         Assert.True(door.sceneTransition.gameObject.activeSelf);
         Assert.Same(door.audioSample, door.GetComponent<AudioSource>().clip);
         Assert.True(door.GetComponent<AudioSource>().isPlaying);
@@ -70,7 +70,7 @@ public class SceneFlowTests : SceneTest
         LoadCrack.koblihaEntered = kobliha;
         LoadCrack.stenbergEntered = stenberg;
         GoToSpecificScene door = Door("motel");
-        Enter(door, Player());
+        Enter(door, Make("Player"));
         Engine.Run(250);
         Assert.Equal(scene, SceneManager.loadedScene);
     }

@@ -27,14 +27,10 @@ public abstract class SceneTest
         return go;
     }
 
-    protected static GameObject Player()
-    {
-        GameObject player = Make("Player");
-        player.AddComponent<Collider>();
-        return player;
-    }
+    protected static void Enter(Component trigger, GameObject other) => Send(trigger, "OnTriggerEnter", other);
 
-    protected static void Enter(Component trigger, GameObject other) => trigger.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
+    protected static void Exit(Component trigger, GameObject other) => Send(trigger, "OnTriggerExit", other);
 
-    protected static void Exit(Component trigger, GameObject other) => trigger.gameObject.SendMessage("OnTriggerExit", other.GetComponent<Collider>());
+    // As the physics engine would: the trigger's scripts get the other object's collider.
+    static void Send(Component trigger, string message, GameObject other) => trigger.gameObject.SendMessage(message, other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
 }

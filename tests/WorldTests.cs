@@ -21,7 +21,7 @@ public class WorldTests : SceneTest
         Enter(trigger, Make("Flowee"));
         Engine.Run(30);
         Assert.True(last.isKinematic);
-        Enter(trigger, Player());
+        Enter(trigger, Make("Player"));
         Engine.Run(20);
         Assert.True(last.isKinematic);
         Engine.Run(10);
@@ -30,7 +30,7 @@ public class WorldTests : SceneTest
         Assert.True(crash.isPlaying);
 
         crash.Stop();
-        Enter(trigger, Player());
+        Enter(trigger, Make("Player"));
         Engine.Run(50);
         Assert.False(crash.isPlaying);
     }
@@ -46,7 +46,7 @@ public class WorldTests : SceneTest
         TriggerSimpleMovement trigger = Make().AddComponent<TriggerSimpleMovement>();
         trigger.targetsToMove = new[] { mover.gameObject };
         trigger.delay = 0.1f;
-        Enter(trigger, Player());
+        Enter(trigger, Make("Player"));
         Engine.Run(5);
         Assert.False(mover.isMoving);
         Engine.Run(50);
@@ -65,12 +65,12 @@ public class WorldTests : SceneTest
         trigger.volume = 0.3f;
         Enter(trigger, Make("Flowee"));
         Assert.False(trigger.audioSource.isPlaying);
-        Enter(trigger, Player());
+        Enter(trigger, Make("Player"));
         Assert.True(trigger.audioSource.isPlaying);
         Assert.Same(trigger.audioClip, trigger.audioSource.clip);
         Assert.Equal(0.3f, trigger.audioSource.volume);
         trigger.audioSource.Stop();
-        Enter(trigger, Player());
+        Enter(trigger, Make("Player"));
         Assert.False(trigger.audioSource.isPlaying);
     }
 
@@ -178,7 +178,7 @@ public class WorldTests : SceneTest
         GameObject container = Make();
         DestroyWaypoint waypoint = Make().AddComponent<DestroyWaypoint>();
         waypoint.transform.parent = container.transform;
-        Enter(waypoint, Player());
+        Enter(waypoint, Make("Player"));
         Assert.True(container != null);
         Enter(waypoint, Make("Flowee"));
         Assert.True(container == null);
