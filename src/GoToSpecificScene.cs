@@ -16,6 +16,11 @@ public class GoToSpecificScene : MonoBehaviour
 
     void TransitionScenes()
     {
+        if (delaying)
+        {
+            return;
+        }
+        delaying = true;
         Debug.Log("SceneToLoad is " + sceneToLoad);
         if (sceneToLoad == "motel")
         {

@@ -73,7 +73,7 @@ public class RiverCurrent : MonoBehaviour
 		wayPos = wayPoint.transform.position;
 
 		// Turn the visibility of the waypoint off
-		Renderer rend = GetComponent <Renderer> ();
+		Renderer rend = wayPoint.GetComponent <Renderer> ();
 		rend.enabled = false;
 	}
 }

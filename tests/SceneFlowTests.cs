@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -43,6 +44,8 @@ public class SceneFlowTests : SceneTest
         Engine.Run(150);
         Assert.Equal("test", SceneManager.loadedScene);
         Assert.Equal(1, Alpha(door.sceneTransition), 1);
+        Enter(door, Make("Player"));
+        Assert.Single(door.gameObject.components.OfType<AudioSource>());
         Engine.Run(60);
         Assert.Equal("kobliha", SceneManager.loadedScene);
     }

@@ -153,12 +153,14 @@ public class WorldTests : SceneTest
         RiverCurrent river = Make().AddComponent<RiverCurrent>();
         Renderer look = river.gameObject.AddComponent<MeshRenderer>();
         river.wayPoint = Make();
+        Renderer marker = river.wayPoint.AddComponent<MeshRenderer>();
         river.wayPoint.transform.position = new Vector3(100, 0, 0);
         river.maxSpeed = 3;
         GameObject flowee = Make("Flowee");
         Rigidbody body = flowee.AddComponent<Rigidbody>();
         Engine.Run();
-        Assert.False(look.enabled);
+        Assert.False(marker.enabled);
+        Assert.True(look.enabled);
         Enter(river, flowee);
         Engine.Run();
         Assert.True(body.velocity.x > 0);
