@@ -26,11 +26,10 @@ public class MotelCameraTrigger : MonoBehaviour
 
     void Start()
     {
-        bool TRUE = true;
         Renderer rend = GetComponent<Renderer>();
         rend.enabled = false;
 
-        if (LoadCrack.koblihaEntered == TRUE || LoadCrack.stenbergEntered == TRUE)
+        if (LoadCrack.koblihaEntered == true || LoadCrack.stenbergEntered == true)
         {
             triggerCam.SetActive(false);
             treeCam.SetActive(true);
