@@ -104,7 +104,7 @@ public class ProtoPalette : MonoBehaviour
                     }
                     else
                     {
-                        palette[i] = Color.Lerp(palette[0], palette[4], i * 1f / (5 - 1));
+                        palette[i] = Color.Lerp(palette[0], palette[4], i / 4f);
                     }
                     break;
 
@@ -176,7 +176,7 @@ public class ProtoPalette : MonoBehaviour
                     }
                     else
                     {
-                        palette[i] = Color.Lerp(palette[0], palette[4], i * 1f / (5 - 1));
+                        palette[i] = Color.Lerp(palette[0], palette[4], i / 4f);
                     }
                     break;
 
