@@ -22,14 +22,14 @@ public class TriggerGravity : MonoBehaviour
     {
         // Clearing triggered stops Update from running the fall again on later frames.
         triggered = false;
-        foreach (GameObject targets in targetsToFall)
+        foreach (GameObject target in targetsToFall)
         {
             // Every target needs a Rigidbody; an AudioSource is optional.
-            Rigidbody rb = targets.GetComponent<Rigidbody>();
+            Rigidbody rb = target.GetComponent<Rigidbody>();
             rb.useGravity = true;
             rb.isKinematic = false;
-            if (targets.GetComponent<AudioSource>() != null)
-                targets.GetComponent<AudioSource>().Play();
+            if (target.GetComponent<AudioSource>() != null)
+                target.GetComponent<AudioSource>().Play();
         }
     }
     void Update()

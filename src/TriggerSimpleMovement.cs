@@ -20,10 +20,10 @@ public class TriggerSimpleMovement : MonoBehaviour
     void ActivateMovement()
     {
         triggered = false;
-        foreach (GameObject targets in targetsToMove)
+        foreach (GameObject target in targetsToMove)
         {
             // Every target must carry a SimpleMovement component.
-            SimpleMovement simpleMove = targets.GetComponent<SimpleMovement>();
+            SimpleMovement simpleMove = target.GetComponent<SimpleMovement>();
             simpleMove.isMoving = true;
         }
     }
